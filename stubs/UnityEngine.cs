@@ -479,9 +479,10 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            foreach (MonoBehaviour script in Scripts())
+            List<MonoBehaviour> fresh;
+            while ((fresh = Scripts().Where(s => !s.started).ToList()).Count > 0)
             {
-                if (!script.started)
+                foreach (MonoBehaviour script in fresh)
                 {
                     script.started = true;
                     Send(script, "Start");
