@@ -36,7 +36,7 @@ public static class Scenes
         AD ad = Make("AD", null, 0f, 0f).AddComponent<AD>();
 
         menu.menuM = Panel("menuM", true);
-        menu.record = Label("record", menu.menuM, "");
+        menu.record = Label("record", null, "");
         AddButton("Play1", menu.menuM, menu.Play1);
         AddButton("GoShop", menu.menuM, ad.GoShop);
         AddButton("Options", menu.menuM, menu.Options);

@@ -145,10 +145,11 @@ public class AD : MonoBehaviour
     {
         if (CarB)
         {
-            // Only the car button counts toward the persisted ad total; the revive itself happens
-            // for both buttons.
+            // The car button only counts toward the persisted ad total; only the revive button
+            // revives.
             ads += 1;
             PlayerPrefs.SetInt("ADs", ads);
+            return;
         }
         UIManager.instance.gameOver = true;
         UIManager.instance.panelOver.SetActive(false);
@@ -165,6 +166,19 @@ public class AD : MonoBehaviour
     public void HandleRewardBasedVideoLeftApplication(object sender, System.EventArgs args)
     {
         MonoBehaviour.print("HandleRewardBasedVideoLeftApplication event received");
+    }
+    /// <summary>
+    /// The video ad outlives the scene, so a destroyed AD stops handling its events.
+    /// </summary>
+    void OnDestroy()
+    {
+        this.rewardBasedVideo.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
+        this.rewardBasedVideo.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
+        this.rewardBasedVideo.OnAdOpening -= this.HandleRewardBasedVideoOpened;
+        this.rewardBasedVideo.OnAdStarted -= this.HandleRewardBasedVideoStarted;
+        this.rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+        this.rewardBasedVideo.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+        this.rewardBasedVideo.OnAdLeavingApplication -= this.HandleRewardBasedVideoLeftApplication;
     }
     /// <summary>
     /// The banner is destroyed before leaving so it does not stay on screen over the next scene.

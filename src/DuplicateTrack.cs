@@ -27,9 +27,8 @@ public class DuplicateTrack : MonoBehaviour
     {
         GameManager.instance.x++;
         Debug.Log("OK");
-        // Sections are stacked 11 units apart up the road; y is taken from the prefab's x, so the
-        // road stays aligned only while that x is its base height.
-        Vector3 temp = new Vector3(track.transform.position.x, track.transform.position.x + 11 * GameManager.instance.x, track.transform.position.z);
+        // Sections are stacked 11 units apart up the road, from the prefab's base height.
+        Vector3 temp = new Vector3(track.transform.position.x, track.transform.position.y + 11 * GameManager.instance.x, track.transform.position.z);
         // The upper bound is exclusive, so n ranges 1 to 6, one value per prefab.
         int n = Random.Range(1, 7);
         Debug.Log(n);

@@ -95,6 +95,10 @@ public class MenuScript : MonoBehaviour
         AD.ads = 0;
         // Wipes every saved value: record, money, cars, controls and volume.
         PlayerPrefs.DeleteAll();
+        maxScore = 0;
+        volume = 0;
+        volumeOn.SetActive(true);
+        volumeOff.SetActive(false);
         panelReset.SetActive(false);
     }
     public void Menu()

@@ -95,12 +95,9 @@ public class Shop : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // This runs before "ADs" is read, so the ad-count labels shown here use the field's
-        // current value. Update recomputes them every frame once ads is loaded.
-        TextCarPrice();
-
         money = PlayerPrefs.GetInt("Money");
         ads = PlayerPrefs.GetInt("ADs");
+        TextCarPrice();
 
         // A missing "CarN" key reads as 0, which means not owned. Only the value 1 counts as
         // owned.
