@@ -39,9 +39,7 @@ public static class Program
     // player's next input.
     static void Step()
     {
-        string scene = Engine.scene;
-        Engine.Frame();
-        if (Engine.scene != scene)
+        if (Engine.Frame())
             Engine.Frame();
     }
 

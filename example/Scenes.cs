@@ -232,7 +232,8 @@ public static class Scenes
     }
 
     // A section: a Track trigger 11 long with, from its start, a DuplicateTrack trigger, a
-    // ComboMoney trigger in its middle, a spawner on each side and a wall beyond each.
+    // ComboMoney trigger in its middle, a curb on each side, a spawner beyond each curb and a wall
+    // beyond each spawner.
     static DuplicateTrack Section(string name, float y, GameObject left, GameObject right)
     {
         GameObject section = Make(name, null, 0f, y);
@@ -246,11 +247,13 @@ public static class Scenes
         Box(combo, 4f, 1f, true);
         Make("RespawnCars", section, -3.5f, 2f).AddComponent<RespawnCars>().cars = new GameObject[] { left };
         Make("RespawnCars", section, 3.5f, -2f).AddComponent<RespawnCars>().cars = new GameObject[] { right };
-        foreach (float x in new float[] { -5f, 5f })
+        foreach (float side in new float[] { -1f, 1f })
         {
-            GameObject wall = Make("EnemyDestroyer", section, x, 0f);
+            GameObject wall = Make("EnemyDestroyer", section, 5f * side, 0f);
             wall.AddComponent<EnemyDestroyer>();
             Box(wall, 0.4f, 11f, false);
+            // The road's solid edge, which the car touches at maxPosition.
+            Box(Make("Curb", section, 2f * side, 0f), 0.5f, 11f, false);
         }
         return duplicate.AddComponent<DuplicateTrack>();
     }

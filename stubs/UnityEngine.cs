@@ -477,7 +477,8 @@ namespace UnityEngine
                 Prefab(child.gameObject);
         }
 
-        public static void Frame()
+        // Runs one frame; true when it ended by loading a scene.
+        public static bool Frame()
         {
             List<MonoBehaviour> fresh;
             while ((fresh = Scripts().Where(s => !s.started).ToList()).Count > 0)
@@ -512,8 +513,10 @@ namespace UnityEngine
                     Kill(entry.Key);
                 }
             }
-            if (pending != null)
-                Load();
+            if (pending == null)
+                return false;
+            Load();
+            return true;
         }
 
         public static void Report(Exception e)
