@@ -457,7 +457,7 @@ namespace UnityEngine
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         internal static string pending;
         public static string scene;
-        public static float time;
+        internal static float time;
 
         public static IEnumerable<GameObject> sceneObjects
         {

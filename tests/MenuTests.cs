@@ -90,22 +90,12 @@ public class MenuTests
     {
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
         File.WriteAllText(file, "MaxScore=4\n");
-        StringWriter output = new StringWriter();
-        TextWriter console = Console.Out;
         Console.SetIn(new StringReader("show\ntap Options\ntap Volume\ntap BackMenu\ntap Quit\nshow\n"));
-        Console.SetOut(output);
-        try
-        {
-            Program.Main(new[] { file });
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
+        string output = Play.Output(() => Program.Main(new[] { file }));
         string saved = File.ReadAllText(file);
         File.Delete(file);
-        Assert.Contains("Record: 4", output.ToString());
-        Assert.Single(Regex.Matches(output.ToString(), "scene Menu"));
+        Assert.Contains("Record: 4", output);
+        Assert.Single(Regex.Matches(output, "scene Menu"));
         Assert.Contains("MaxScore=4", saved);
         Assert.Contains("Volume=1", saved);
     }

@@ -33,13 +33,21 @@ static class Play
     // Commands as typed, separated by '|'; returns what they print.
     public static string Do(string commands)
     {
+        return Output(() =>
+        {
+            foreach (string command in commands.Split('|'))
+                Program.Command(command);
+        });
+    }
+
+    public static string Output(Action action)
+    {
         StringWriter output = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(output);
         try
         {
-            foreach (string command in commands.Split('|'))
-                Program.Command(command);
+            action();
         }
         finally
         {
