@@ -481,7 +481,7 @@ namespace UnityEngine
         public static bool Frame()
         {
             List<MonoBehaviour> fresh;
-            while ((fresh = Scripts().Where(s => !s.started).ToList()).Count > 0)
+            while ((fresh = Active<MonoBehaviour>().Where(s => !s.started).ToList()).Count > 0)
             {
                 foreach (MonoBehaviour script in fresh)
                 {
@@ -489,7 +489,7 @@ namespace UnityEngine
                     Send(script, "Start");
                 }
             }
-            foreach (MonoBehaviour script in Scripts())
+            foreach (MonoBehaviour script in Active<MonoBehaviour>())
             {
                 if (script.started && !script.destroyed && script.gameObject.activeInHierarchy)
                     Send(script, "Update");
@@ -580,9 +580,10 @@ namespace UnityEngine
                 Awake(child.gameObject);
         }
 
-        static List<MonoBehaviour> Scripts()
+        // The components of type T on the objects active in the scene.
+        static List<T> Active<T>()
         {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
         }
 
         // Calls a script's message by name, private ones too; what it throws is printed.
@@ -617,7 +618,7 @@ namespace UnityEngine
         static void Contacts()
         {
             touching.RemoveWhere(pair => pair.Item1.destroyed || pair.Item2.destroyed);
-            List<Collider2D> colliders = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider2D>()).ToList();
+            List<Collider2D> colliders = Active<Collider2D>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
