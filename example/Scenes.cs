@@ -31,7 +31,7 @@ public static class Scenes
     {
         GameObject backdrop = Make("Road", null, 0f, 0f);
         Paint(backdrop, road);
-        backdrop.AddComponent<TrackMove>().speed = 0.02f;
+        backdrop.AddComponent<TrackMove>().speed = 1.2f;
         MenuScript menu = Make("MenuScript", null, 0f, 0f).AddComponent<MenuScript>();
         AD ad = Make("AD", null, 0f, 0f).AddComponent<AD>();
 

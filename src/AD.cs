@@ -168,10 +168,12 @@ public class AD : MonoBehaviour
         MonoBehaviour.print("HandleRewardBasedVideoLeftApplication event received");
     }
     /// <summary>
-    /// The video ad outlives the scene, so a destroyed AD stops handling its events.
+    /// The video ad outlives the scene, so a destroyed AD stops handling its events and releases
+    /// its interstitial.
     /// </summary>
     void OnDestroy()
     {
+        this.interstitial.Destroy();
         this.rewardBasedVideo.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
         this.rewardBasedVideo.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
         this.rewardBasedVideo.OnAdOpening -= this.HandleRewardBasedVideoOpened;

@@ -136,8 +136,8 @@ public class Shop : MonoBehaviour
 
     void Update()
     {
-        // This shows the in-memory balance. Purchases change only this value, and it is written
-        // back to "Money" only in exitShop and Play.
+        // This shows the in-memory balance. Purchases save it to "Money" at once, and exitShop and
+        // Play save it again.
         moneyText.text = money.ToString();
         // Reread every frame, so a change to "ADs" during this scene is picked up on the next
         // frame.
@@ -413,12 +413,12 @@ public class Shop : MonoBehaviour
     }
 
     /// <summary>
-    /// Car 3 is unlocked by ad count, not coins. At 5 or more it becomes selectable. Below that,
-    /// its button is clickable only while AD.videoOn is 1.
+    /// Car 3 is unlocked by ad count, not coins. At car3Price or more it becomes selectable. Below
+    /// that, its button is clickable only while AD.videoOn is 1.
     /// </summary>
     public void ValidButtonCar3()
     {
-        if (ads >= 5)
+        if (ads >= car3Price)
         {
             selectCar3.gameObject.SetActive(true);
             buyButtonCar3.gameObject.SetActive(false);
@@ -494,11 +494,11 @@ public class Shop : MonoBehaviour
     }
 
     /// <summary>
-    /// Same as car 3, but the unlock threshold is 10.
+    /// Same as car 3, but the unlock threshold is car7Price.
     /// </summary>
     public void ValidButtonCar7()
     {
-        if (ads >= 10)
+        if (ads >= car7Price)
         {
             selectCar7.gameObject.SetActive(true);
             buyButtonCar7.gameObject.SetActive(false);
@@ -572,11 +572,11 @@ public class Shop : MonoBehaviour
     }
 
     /// <summary>
-    /// Same as car 3, but the unlock threshold is 15.
+    /// Same as car 3, but the unlock threshold is car11Price.
     /// </summary>
     public void ValidButtonCar11()
     {
-        if (ads >= 15)
+        if (ads >= car11Price)
         {
             selectCar11.gameObject.SetActive(true);
             buyButtonCar11.gameObject.SetActive(false);
@@ -605,6 +605,7 @@ public class Shop : MonoBehaviour
     public void BuyCar1()
     {
         money -= car1Price;
+        PlayerPrefs.SetInt("Money", money);
         // isCar1Sold keeps its old value in this scene. ActiveCar1 hiding the buy button is what
         // keeps it from being pressed again.
         PlayerPrefs.SetInt("Car1", 1);
@@ -615,6 +616,7 @@ public class Shop : MonoBehaviour
     public void BuyCar2()
     {
         money -= car2Price;
+        PlayerPrefs.SetInt("Money", money);
         PlayerPrefs.SetInt("Car2", 1);
         PlayerPrefs.SetInt("Cars", 2);
         ActiveCar2();
@@ -623,6 +625,7 @@ public class Shop : MonoBehaviour
     public void BuyCar4()
     {
         money -= car4Price;
+        PlayerPrefs.SetInt("Money", money);
         PlayerPrefs.SetInt("Car4", 1);
         PlayerPrefs.SetInt("Cars", 4);
         ActiveCar4();
@@ -631,6 +634,7 @@ public class Shop : MonoBehaviour
     public void BuyCar5()
     {
         money -= car5Price;
+        PlayerPrefs.SetInt("Money", money);
         PlayerPrefs.SetInt("Car5", 1);
         PlayerPrefs.SetInt("Cars", 5);
         ActiveCar5();
@@ -639,6 +643,7 @@ public class Shop : MonoBehaviour
     public void BuyCar6()
     {
         money -= car6Price;
+        PlayerPrefs.SetInt("Money", money);
         PlayerPrefs.SetInt("Car6", 1);
         PlayerPrefs.SetInt("Cars", 6);
         ActiveCar6();
@@ -647,6 +652,7 @@ public class Shop : MonoBehaviour
     public void BuyCar8()
     {
         money -= car8Price;
+        PlayerPrefs.SetInt("Money", money);
         PlayerPrefs.SetInt("Car8", 1);
         PlayerPrefs.SetInt("Cars", 8);
         ActiveCar8();
@@ -655,6 +661,7 @@ public class Shop : MonoBehaviour
     public void BuyCar9()
     {
         money -= car9Price;
+        PlayerPrefs.SetInt("Money", money);
         PlayerPrefs.SetInt("Car9", 1);
         PlayerPrefs.SetInt("Cars", 9);
         ActiveCar9();
@@ -663,6 +670,7 @@ public class Shop : MonoBehaviour
     public void BuyCar10()
     {
         money -= car10Price;
+        PlayerPrefs.SetInt("Money", money);
         PlayerPrefs.SetInt("Car10", 1);
         PlayerPrefs.SetInt("Cars", 10);
         ActiveCar10();

@@ -16,8 +16,7 @@ public class TrackMove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Moves speed units per frame, so the scroll rate depends on frame rate.
-        position.y += -1f * speed;
+        position.y += -1f * speed * Time.deltaTime;
         transform.position = position;
     }
 }

@@ -77,6 +77,11 @@ namespace GoogleMobileAds.Api
             return loaded;
         }
 
+        public void Destroy()
+        {
+            loaded = false;
+        }
+
         public void Show()
         {
             if (loaded)

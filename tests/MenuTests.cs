@@ -13,7 +13,7 @@ public class MenuTests
         float y = Play.Find("Road").transform.position.y;
         Program.Wait(1f);
         Assert.Equal("Record: 7", Play.Text("record"));
-        Assert.True(Play.Find("Road").transform.position.y < y);
+        Assert.Equal(y - 1.2f, Play.Find("Road").transform.position.y, 3);
     }
 
     [Fact]

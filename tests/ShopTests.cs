@@ -41,6 +41,7 @@ public class ShopTests
         Play.Do("tap GoShop|tap buyButtonCar1");
         Assert.Equal("200", Play.Text("moneyText"));
         Assert.Equal(1, PlayerPrefs.GetInt("Car1"));
+        Assert.Equal(200, PlayerPrefs.GetInt("Money"));
         Assert.True(Play.Shown("selectCar1"));
         Assert.False(Play.Shown("buyButtonCar1"));
         Play.Do("tap exitShop");
@@ -63,7 +64,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void FiveVideosUnlockCarThreeCountingOneAdEach()
+    public void TenVideosUnlockCarThreeCountingOneAdEach()
     {
         Play.Open();
         Play.Do("tap GoShop");
@@ -71,8 +72,9 @@ public class ShopTests
         Assert.DoesNotContain("Exception", output);
         Assert.Equal(2, PlayerPrefs.GetInt("ADs"));
         Assert.Equal("8x ", Play.Text("car3TextPrice"));
-        Play.Do("tap buyButtonCar3|tap buyButtonCar3|tap buyButtonCar3");
-        Assert.Equal(5, PlayerPrefs.GetInt("ADs"));
+        Play.Do("tap buyButtonCar3|tap buyButtonCar3|tap buyButtonCar3|tap buyButtonCar3");
+        Play.Do("tap buyButtonCar3|tap buyButtonCar3|tap buyButtonCar3|tap buyButtonCar3");
+        Assert.Equal(10, PlayerPrefs.GetInt("ADs"));
         Assert.True(Play.Shown("selectCar3"));
         Assert.False(Play.Shown("buyButtonCar3"));
     }
@@ -80,9 +82,9 @@ public class ShopTests
     [Fact]
     public void AdCountLabelsUseTheSavedCountPastTheLastThreshold()
     {
-        Play.Open("ADs=15");
+        Play.Open("ADs=50");
         Program.Tap("GoShop");
-        Assert.Equal("10x ", Play.Text("car7TextPrice"));
-        Assert.Equal("35x ", Play.Text("car11TextPrice"));
+        Assert.Equal("", Play.Text("car7TextPrice"));
+        Assert.Equal("50", Play.Text("car11TextPrice"));
     }
 }
