@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -72,8 +73,7 @@ public class ShopTests
         Assert.DoesNotContain("Exception", output);
         Assert.Equal(2, PlayerPrefs.GetInt("ADs"));
         Assert.Equal("8x ", Play.Text("car3TextPrice"));
-        Play.Do("tap buyButtonCar3|tap buyButtonCar3|tap buyButtonCar3|tap buyButtonCar3");
-        Play.Do("tap buyButtonCar3|tap buyButtonCar3|tap buyButtonCar3|tap buyButtonCar3");
+        Play.Do(string.Join("|", Enumerable.Repeat("tap buyButtonCar3", 8)));
         Assert.Equal(10, PlayerPrefs.GetInt("ADs"));
         Assert.True(Play.Shown("selectCar3"));
         Assert.False(Play.Shown("buyButtonCar3"));
