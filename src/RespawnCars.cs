@@ -20,7 +20,7 @@ public class RespawnCars : MonoBehaviour
         // The timer keeps counting while paused, but spawning waits until the game moves again.
         if(timer <= 0 &&GameManager.instance.merge == true){
             carNo = Random.Range(0,cars.Length);
-            GameObject clone = Instantiate(cars[carNo],transform.position,cars[carNo].transform.rotation) as GameObject;
+            GameObject clone = Instantiate(cars[carNo],transform.position,cars[carNo].transform.rotation);
             // Parented to the spawner so each clone stays with its spawn point in the hierarchy.
             clone.transform.parent = transform;
             // Higher combos shorten the spawn gap, from 2 to 8 seconds at the start to 1 to 3
