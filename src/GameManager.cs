@@ -11,7 +11,7 @@ public class GameManager : MonoBehaviour
     public GameObject[] cars;
     public GameObject car;
     public GameObject arrow;
-    private int isCarSold;
+    private int selectedCar;
     public int comboMoney = 1;
     public int money;
 
@@ -47,52 +47,52 @@ public class GameManager : MonoBehaviour
     {
         maxScore = PlayerPrefs.GetInt("MaxScore");
         score = 0;
-        isCarSold = PlayerPrefs.GetInt("Cars");
-        Debug.Log("Is car:" + isCarSold);
-        int carControllAc = PlayerPrefs.GetInt("acc");
+        selectedCar = PlayerPrefs.GetInt("Cars");
+        Debug.Log("Is car:" + selectedCar);
+        int carControl = PlayerPrefs.GetInt("acc");
         // "acc" 1 means touch with arrows shown, 2 means tilt; 0 leaves the scene defaults.
-        if(carControllAc == 1){
+        if(carControl == 1){
             accelereometer = false;
             arrow.SetActive(true);
         }
-        else if( carControllAc == 2){
+        else if( carControl == 2){
             accelereometer = true;
             arrow.SetActive(false);
         }
         // Saved values 1 to 11 pick that car; anything else, unset included, falls back to the
         // first.
-        if(isCarSold == 1){
+        if(selectedCar == 1){
             car = cars[1];
         }
-        else if(isCarSold == 2){
+        else if(selectedCar == 2){
             car = cars[2];
         }
 
-        else if(isCarSold == 3){
+        else if(selectedCar == 3){
             car = cars[3];
         }
-        else if(isCarSold == 4){
+        else if(selectedCar == 4){
             car = cars[4];
         }
-        else if(isCarSold == 5){
+        else if(selectedCar == 5){
             car = cars[5];
         }
-        else if(isCarSold == 6){
+        else if(selectedCar == 6){
             car = cars[6];
         }
-        else if(isCarSold == 7){
+        else if(selectedCar == 7){
             car = cars[7];
         }
-        else if(isCarSold == 8){
+        else if(selectedCar == 8){
             car = cars[8];
         }
-        else if(isCarSold == 9){
+        else if(selectedCar == 9){
             car = cars[9];
         }
-        else if(isCarSold == 10){
+        else if(selectedCar == 10){
             car = cars[10];
         }
-        else if(isCarSold == 11){
+        else if(selectedCar == 11){
             car = cars[11];
         }
         else{

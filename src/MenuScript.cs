@@ -15,7 +15,7 @@ public class MenuScript : MonoBehaviour
     public GameObject volumeOff;
     public int volume;
     public Text record;
-    private int x;
+    private int carControl;
     private int maxScore;
     
     void Awake()
@@ -58,11 +58,11 @@ public class MenuScript : MonoBehaviour
     }
     public void Play1()
     {
-        x = PlayerPrefs.GetInt("acc");
-        Debug.Log(x);
+        carControl = PlayerPrefs.GetInt("acc");
+        Debug.Log(carControl);
         // With no saved control choice yet the player is asked first; otherwise the game starts
         // straight away.
-        if (x == 0)
+        if (carControl == 0)
         {
             panelM.SetActive(true);
         }
