@@ -28,33 +28,33 @@ public class DuplicateTrack : MonoBehaviour
         GameManager.instance.x++;
         Debug.Log("OK");
         // Sections are stacked 11 units apart up the road, from the prefab's base height.
-        Vector3 temp = new Vector3(track.transform.position.x, track.transform.position.y + 11 * GameManager.instance.x, track.transform.position.z);
+        Vector3 position = new Vector3(track.transform.position.x, track.transform.position.y + 11 * GameManager.instance.x, track.transform.position.z);
         // The upper bound is exclusive, so n ranges 1 to 6, one value per prefab.
         int n = Random.Range(1, 7);
         Debug.Log(n);
         if (n == 1)
         {
-            Instantiate(track, temp, track.transform.rotation);
+            Instantiate(track, position, track.transform.rotation);
         }
         else if (n == 2)
         {
-            Instantiate(track2, temp, track2.transform.rotation);
+            Instantiate(track2, position, track2.transform.rotation);
         }
         else if (n == 3)
         {
-            Instantiate(track3, temp, track2.transform.rotation);
+            Instantiate(track3, position, track2.transform.rotation);
         }
         else if (n == 4)
         {
-            Instantiate(track4, temp, track2.transform.rotation);
+            Instantiate(track4, position, track2.transform.rotation);
         }
         else if (n == 5)
         {
-            Instantiate(track5, temp, track2.transform.rotation);
+            Instantiate(track5, position, track2.transform.rotation);
         }
         else if (n == 6)
         {
-            Instantiate(track6, temp, track2.transform.rotation);
+            Instantiate(track6, position, track2.transform.rotation);
         }
     }
 }
