@@ -113,7 +113,7 @@ public class Shop : MonoBehaviour
         isCar10Sold = PlayerPrefs.GetInt("Car10");
         isCar11Sold = PlayerPrefs.GetInt("Car11");
 
-        // Selecionar a carro inicial = padrão
+        // Car 1's select button starts disabled; SelectedCar sets all of them each frame.
         selectCar1.interactable = false;
         // All select buttons start hidden. On the first Update, ValidButtonCarN shows the owned
         // ones again, and the ad checks show the unlocked ones.

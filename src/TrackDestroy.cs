@@ -22,7 +22,7 @@ public class TrackDestroy : MonoBehaviour
     {
         if (col.gameObject.tag == "Car")
         {
-            // destrua o objeto pai (prefab) da pista.
+            // Destroys the parent object, the track prefab.
             Destroy(transform.parent.gameObject);
         }
     }
